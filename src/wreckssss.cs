@@ -1,0 +1,16 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty behaviour; attaching it adds no state or per-frame work.
+/// </summary>
+public class wreckssss : MonoBehaviour {
+
+	void Start () {
+	
+	}
+	
+	
+	void Update () {
+	
+	}
+}
