@@ -1,0 +1,88 @@
+// The start: registers the scene layouts, loads "Splash" and then "main", and runs the game from
+// commands typed on standard input, one a line, until it ends.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Object = UnityEngine.Object;
+
+public static class Host
+{
+	public static void Main()
+	{
+		Start();
+		string line;
+		while ((line = Console.ReadLine()) != null) Do(line);
+	}
+
+	public static void Start()
+	{
+		Engine.Reset();
+		Layouts.Register();
+		Do("load Splash");
+		Do("load main");
+	}
+
+	// Each input is one frame, a load two (the switch, then the new scene's first frame); wait
+	// runs frames of 0.02 s.
+	public static void Do(string line)
+	{
+		string[] w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+		if (w.Length == 0) return;
+		try
+		{
+			switch (w[0])
+			{
+				case "click": Click(w[1]); break;
+				case "hold": case "release": Input.SetKey(w[1], w[0] == "hold"); break;
+				case "tilt": Input.acceleration.x = float.Parse(w[1]); break;
+				case "touch": Input.touches = new[] { new Touch { phase = Enum.Parse<TouchPhase>(w[1], true), position = new Vector2(float.Parse(w[2]), float.Parse(w[3])) } }; break;
+				case "wait": Engine.Run(float.Parse(w[1])); return;
+				case "load": SceneManager.LoadScene(w[1]); Engine.Frame(); break;
+				case "prefs": foreach (var p in PlayerPrefs.stored) Console.WriteLine(p.Key + " = " + p.Value); return;
+				case "show": Show(); return;
+				default: Console.WriteLine("commands: click Type.Method, hold KEY, release KEY, tilt X, touch PHASE X Y, wait SECONDS, load SCENE, prefs, show"); return;
+			}
+			Engine.Frame();
+			Input.touches = new Touch[0];
+		}
+		catch (Exception e)
+		{
+			Console.WriteLine("cannot do '" + line + "': " + e.Message);
+		}
+	}
+
+	// A UI button's OnClick: the public method on the active behaviour of that type.
+	static void Click(string target)
+	{
+		string[] tm = target.Split('.');
+		Type type = typeof(Drive).Assembly.GetType(tm[0]) ?? typeof(GoogleMobileAdsDemoScript).Assembly.GetType(tm[0]);
+		Object b = type == null ? null : Object.FindObjectOfType(type);
+		if (!b) throw new ArgumentException("no active " + tm[0]);
+		try { type.GetMethod(tm[1]).Invoke(b, null); }
+		catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
+	}
+
+	static IEnumerable<T> All<T>() => Object.FindObjectsOfType(typeof(T)).Cast<T>();
+
+	static void Show()
+	{
+		Console.WriteLine("scene " + Application.loadedLevelName + (Time.timeScale == 0 ? " (time frozen)" : ""));
+		Console.WriteLine("canvases: " + string.Join(", ", All<Canvas>().Where(c => c.enabled).Select(c => c.gameObject.name)));
+		Console.WriteLine("images: " + string.Join(", ", All<RawImage>().Where(r => r.enabled).Select(r => r.gameObject.name + (r.texture ? "=" + r.texture.name : ""))));
+		Console.WriteLine("texts: " + string.Join(", ", All<Text>().Select(t => t.gameObject.name + "=" + t.text)));
+		Console.WriteLine("playing: " + string.Join(", ", All<AudioSource>().Where(a => a.isPlaying).Select(a => a.gameObject.name)));
+		GameObject car = GameObject.FindWithTag("car");
+		if (Application.loadedLevelName != "PlayArea" || !car) return;
+		Console.WriteLine("car " + car.name + " at " + car.transform.position + ", yaw " + car.transform.eulerAngles.y.ToString("0.0") + ", speed " + car.GetComponent<Rigidbody>().velocity.magnitude.ToString("0.0"));
+		foreach (Transform t in All<Transform>())
+		{
+			float ahead = t.position.z - car.transform.position.z;
+			if (t.tag != "Untagged" && t.tag != "car" && ahead >= 0 && ahead <= 600)
+				Console.WriteLine("  " + t.tag + " " + t.gameObject.name + " at " + t.position);
+		}
+	}
+}
