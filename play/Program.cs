@@ -26,8 +26,8 @@ public static class Host
 		Do("load main");
 	}
 
-	// Each input is one frame, a load two (the switch, then the new scene's first frame); wait
-	// runs frames of 0.02 s.
+	// Each input is one frame, and a frame that switches scenes is followed by the new scene's
+	// first; wait runs frames of 0.02 s.
 	public static void Do(string line)
 	{
 		string[] w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
@@ -41,13 +41,16 @@ public static class Host
 				case "tilt": Input.acceleration.x = float.Parse(w[1]); break;
 				case "touch": Input.touches = new[] { new Touch { phase = Enum.Parse<TouchPhase>(w[1], true), position = new Vector2(float.Parse(w[2]), float.Parse(w[3])) } }; break;
 				case "wait": Engine.Run(float.Parse(w[1])); return;
-				case "load": SceneManager.LoadScene(w[1]); Engine.Frame(); break;
+				case "load": SceneManager.LoadScene(w[1]); break;
 				case "prefs": foreach (var p in PlayerPrefs.stored) Console.WriteLine(p.Key + " = " + p.Value); return;
 				case "show": Show(); return;
 				default: Console.WriteLine("commands: click Type.Method, hold KEY, release KEY, tilt X, touch PHASE X Y, wait SECONDS, load SCENE, prefs, show"); return;
 			}
-			Engine.Frame();
-			Input.touches = new Touch[0];
+			for (int loads = -1; loads != Engine.loads; Input.touches = new Touch[0])
+			{
+				loads = Engine.loads;
+				Engine.Frame();
+			}
 		}
 		catch (Exception e)
 		{
@@ -74,14 +77,21 @@ public static class Host
 		Console.WriteLine("canvases: " + string.Join(", ", All<Canvas>().Where(c => c.enabled).Select(c => c.gameObject.name)));
 		Console.WriteLine("images: " + string.Join(", ", All<RawImage>().Where(r => r.enabled).Select(r => r.gameObject.name + (r.texture ? "=" + r.texture.name : ""))));
 		Console.WriteLine("texts: " + string.Join(", ", All<Text>().Select(t => t.gameObject.name + "=" + t.text)));
+		Console.WriteLine("disabled buttons: " + string.Join(", ", All<Button>().Where(b => !b.interactable).Select(b => b.gameObject.name)));
 		Console.WriteLine("playing: " + string.Join(", ", All<AudioSource>().Where(a => a.isPlaying).Select(a => a.gameObject.name)));
+		Console.WriteLine("sizes: " + string.Join(", ", All<RectTransform>().Where(r => r.sizeDelta.x != 0).Select(r => r.gameObject.name + " " + r.sizeDelta.x + "x" + r.sizeDelta.y)));
+		foreach (carRotation c in All<carRotation>())
+			Console.WriteLine("showcase car " + c.gameObject.name + ", yaw " + c.transform.eulerAngles.y.ToString("0.0") + (c.rotate ? ", spinning" : ""));
 		GameObject car = GameObject.FindWithTag("car");
 		if (Application.loadedLevelName != "PlayArea" || !car) return;
-		Console.WriteLine("car " + car.name + " at " + car.transform.position + ", yaw " + car.transform.eulerAngles.y.ToString("0.0") + ", speed " + car.GetComponent<Rigidbody>().velocity.magnitude.ToString("0.0"));
+		Console.WriteLine("car " + car.name + " at " + car.transform.position + ", yaw " + car.transform.eulerAngles.y.ToString("0.0") + ", speed " + car.GetComponent<Rigidbody>().velocity.magnitude.ToString("0.0")
+			+ ", camera at " + GameObject.Find("Main Camera").transform.position);
+		Console.WriteLine("road: " + string.Join(", ", All<Transform>().Where(t => t.gameObject.name.StartsWith("PATH_") || t.gameObject.name.StartsWith("RoadObj")).Select(t => t.gameObject.name + " z " + t.position.z)));
+		Console.WriteLine("animations played: " + string.Join(", ", All<Animator>().Select(a => a.gameObject.name + " " + a.played.Count)));
 		foreach (Transform t in All<Transform>())
 		{
 			float ahead = t.position.z - car.transform.position.z;
-			if (t.tag != "Untagged" && t.tag != "car" && ahead >= 0 && ahead <= 600)
+			if ((t.tag != "Untagged" && t.tag != "car" || t.GetComponent<explosion>()) && ahead >= -20 && ahead <= 600)
 				Console.WriteLine("  " + t.tag + " " + t.gameObject.name + " at " + t.position);
 		}
 	}

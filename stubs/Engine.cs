@@ -247,6 +247,7 @@ namespace UnityEngine
 		internal static readonly List<(Object obj, double at)> doomed = new List<(Object, double)>();
 		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 		public static readonly List<string> errors = new List<string>();
+		public static int loads;
 		internal static int frame;
 		internal static double time, realtime;
 		internal static float timeScale = 1;
@@ -383,6 +384,7 @@ namespace UnityEngine
 			objects.RemoveAll(g => g.destroyed);
 			behaviours.RemoveAll(b => b.destroyed);
 			scene = name;
+			loads++;
 			building = true;
 			try { build(); }
 			finally { building = false; }
