@@ -144,6 +144,8 @@ public class Drive : MonoBehaviour {
 
 
 
+		WayMode = PlayerPrefs.GetInt ("PlayerMode");
+
 		rb = GetComponent<Rigidbody> (); // Getting the rigidbody attached to the car.
 		LastPos = transform.position; // Storing the initial position of the car
 
@@ -183,11 +185,13 @@ public class Drive : MonoBehaviour {
 
 	public void OnGasDown()
 	{
+		GasOn = true;
 	}
 
 
 	public void OnGasUp()
 	{
+		GasOn = false;
 	}
 
 	public void OnBrakeDown()
@@ -360,6 +364,7 @@ public class Drive : MonoBehaviour {
 			def_maxX_range = 224f;
 			Vector3 pos = rb.position;
 			xmin = transform.position.x;
+			CAR_ROTATION = LeftCheck ? -30 : RightCheck ? 30 : 0;
 
 			if (xmin > def_minX_range && xmin < def_maxX_range) {
 				if (xmin <= def_minX_range) {

@@ -192,7 +192,7 @@ public class PoliceCar : MonoBehaviour {
 
 		fwd = new Vector3(transform.position.x, transform.position.y, transform.position.z);
 		Debug.DrawRay(fwd, Vector3.left * 6, Color.green);
-    	if(Physics.Raycast(fwd, Vector3.forward, out hit, 6))
+    	if(Physics.Raycast(fwd, Vector3.left, out hit, 6))
 		{
             if((hit.collider.gameObject.tag=="Enemy")||(hit.collider.gameObject.tag=="Player"))
 			{
@@ -202,7 +202,7 @@ public class PoliceCar : MonoBehaviour {
 
 		fwd = new Vector3(transform.position.x, transform.position.y, transform.position.z);
 		Debug.DrawRay(fwd, Vector3.right * 6, Color.green);
-    	if(Physics.Raycast(fwd, Vector3.forward, out hit, 6))
+    	if(Physics.Raycast(fwd, Vector3.right, out hit, 6))
 		{
             if((hit.collider.gameObject.tag=="Enemy")||(hit.collider.gameObject.tag=="Player"))
 			{
@@ -214,7 +214,7 @@ public class PoliceCar : MonoBehaviour {
 
 		fwd = new Vector3(transform.position.x, transform.position.y, transform.position.z+4);
 		Debug.DrawRay(fwd, Vector3.left * 6, Color.green);
-    	if(Physics.Raycast(fwd, Vector3.forward, out hit, 6))
+    	if(Physics.Raycast(fwd, Vector3.left, out hit, 6))
 		{
             if((hit.collider.gameObject.tag=="Enemy")||(hit.collider.gameObject.tag=="Player"))
 			{
@@ -224,7 +224,7 @@ public class PoliceCar : MonoBehaviour {
 
 		fwd = new Vector3(transform.position.x, transform.position.y, transform.position.z+4);
 		Debug.DrawRay(fwd, Vector3.right * 6, Color.green);
-    	if(Physics.Raycast(fwd, Vector3.forward, out hit, 6))
+    	if(Physics.Raycast(fwd, Vector3.right, out hit, 6))
 		{
             if((hit.collider.gameObject.tag=="Enemy")||(hit.collider.gameObject.tag=="Player"))
 			{
@@ -237,7 +237,7 @@ public class PoliceCar : MonoBehaviour {
 
 		fwd = new Vector3(transform.position.x, transform.position.y, transform.position.z-4);
 		Debug.DrawRay(fwd, Vector3.left * 6, Color.green);
-    	if(Physics.Raycast(fwd, Vector3.forward, out hit, 6))
+    	if(Physics.Raycast(fwd, Vector3.left, out hit, 6))
 		{
             if((hit.collider.gameObject.tag=="Enemy")||(hit.collider.gameObject.tag=="Player"))
 			{
@@ -248,7 +248,7 @@ public class PoliceCar : MonoBehaviour {
 		
 		fwd = new Vector3(transform.position.x, transform.position.y, transform.position.z-4);
 		Debug.DrawRay(fwd, Vector3.right * 6, Color.green);
-    	if(Physics.Raycast(fwd, Vector3.forward, out hit, 6))
+    	if(Physics.Raycast(fwd, Vector3.right, out hit, 6))
 		{
             if((hit.collider.gameObject.tag=="Enemy")||(hit.collider.gameObject.tag=="Player"))
 			{
