@@ -60,12 +60,13 @@ namespace UnityEngine
 				b.position += b.moved;
 			}
 			List<Collider> boxes = live.SelectMany(g => g.components.OfType<Collider>()).ToList();
+			Rigidbody[] bodies = boxes.Select(Body).ToArray();
 			var now = new HashSet<(Collider, Collider)>();
 			for (int i = 0; i < boxes.Count; i++)
 				for (int j = i + 1; j < boxes.Count; j++)
 				{
 					Collider a = boxes[i], c = boxes[j];
-					Rigidbody ra = Body(a), rc = Body(c);
+					Rigidbody ra = bodies[i], rc = bodies[j];
 					if (ra == rc) continue;
 					Vector3 ma = ra ? ra.moved : Vector3.zero, mc = rc ? rc.moved : Vector3.zero;
 					Vector3 half = (a.size + c.size) / 2, c0 = c.transform.position - mc;
