@@ -46,8 +46,9 @@ namespace UnityEngine
 	{
 		internal static HashSet<(Collider, Collider)> contacts = new HashSet<(Collider, Collider)>();
 
-		// Moves each body by its velocity, then sends the enter messages of each pair of boxes that
-		// meet in this step (moving boxes swept from their old places) and did not the step before.
+		// Moves each body by its velocity, none of it along a frozen position axis, then sends the
+		// enter messages of each pair of boxes that meet in this step (moving boxes swept from their
+		// old places) and did not the step before.
 		internal static void Step()
 		{
 			List<GameObject> live = Engine.Live().ToList();
@@ -56,6 +57,9 @@ namespace UnityEngine
 				b.velocity += b.force * (Engine.Step / b.mass);
 				b.force = Vector3.zero;
 				if (b.GetComponentsInChildren<WheelCollider>().Length > 0) b.velocity = b.transform.forward * b.velocity.magnitude;
+				if ((b.constraints & RigidbodyConstraints.FreezePositionX) != 0) b.velocity.x = 0;
+				if ((b.constraints & RigidbodyConstraints.FreezePositionY) != 0) b.velocity.y = 0;
+				if ((b.constraints & RigidbodyConstraints.FreezePositionZ) != 0) b.velocity.z = 0;
 				b.moved = b.velocity * Engine.Step;
 				b.position += b.moved;
 			}

@@ -367,9 +367,15 @@ public partial class GameTests
 		Assert.False(Car.GetComponent<Renderer>().enabled);
 		Assert.NotNull(GameObject.Find("blast(Clone)"));
 		Assert.Equal(1, Time.timeScale);
+		float z = Car.position.z;
 		Do("wait 2");
 		Assert.Equal(0, Time.timeScale);
 		Assert.True(Drive.GameOverMenu.enabled && !Drive.ScreenMenu.enabled);
+		string score = Text("score_txtobj");
+		Do("wait 1");
+		Assert.Equal(z, Car.position.z);
+		Assert.Equal(score, Text("score_txtobj"));
+		Assert.Equal(score, PlayerPrefs.GetFloat("highScore").ToString());
 		Assert.Equal("interstitial", ads.shown[^1]);
 		float km = Field<float>(Drive, "distanceTravelled");
 		Assert.Equal(km.ToString("0.0"), Text("DistanceT1"));
