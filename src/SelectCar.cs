@@ -52,6 +52,7 @@ public class SelectCar : MonoBehaviour {
 
         void Start()
     	{
+			Time.timeScale = 1;
 			LocalNotification.SendRepeatingNotification (3, 
 				57600,
 				57600, 

@@ -168,6 +168,8 @@ public partial class GameTests : IDisposable
 	[Fact]
 	public void Job07_FreeCoinsNeedTheInternet()
 	{
+		Race();
+		Do("click Drive.pushAlert", "click Drive.OnGarageClick");
 		freecoin coins = Find<freecoin>("freecoin");
 		var closed = new TcpListener(IPAddress.Loopback, 0);
 		var server = new TcpListener(IPAddress.Loopback, 0);
