@@ -28,7 +28,7 @@ public static class Layouts
 		}
 	}
 
-	// The kept objects, made where they are not there yet.
+	// The kept objects, made where they are not there yet; then the garage.
 	static void Splash()
 	{
 		if (!GameObject.Find("forSound"))
@@ -38,6 +38,7 @@ public static class Layouts
 		}
 		if (!GameObject.Find("forADD"))
 			Object.DontDestroyOnLoad(Make<GoogleMobileAdsDemoScript>("forADD"));
+		SceneManager.LoadScene("main");
 	}
 
 	static void Garage()

@@ -1,5 +1,5 @@
-// The start: registers the scene layouts, loads "Splash" and then "main", and runs the game from
-// commands typed on standard input, one a line, until it ends.
+// The start: registers the scene layouts, loads "Splash", which goes on to "main", and runs the
+// game from commands typed on standard input, one a line, until it ends.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -23,7 +23,6 @@ public static class Host
 		Engine.Reset();
 		Layouts.Register();
 		Do("load Splash");
-		Do("load main");
 	}
 
 	// Each input is one frame, and a frame that switches scenes is followed by the new scene's
@@ -58,13 +57,19 @@ public static class Host
 		}
 	}
 
-	// A UI button's OnClick: the public method on the active behaviour of that type.
+	// A UI button's OnClick: the public method on the active behaviour of that type, unless a
+	// Button that the behaviour holds is not interactable.
 	static void Click(string target)
 	{
 		string[] tm = target.Split('.');
 		Type type = typeof(Drive).Assembly.GetType(tm[0]) ?? typeof(GoogleMobileAdsDemoScript).Assembly.GetType(tm[0]);
 		Object b = type == null ? null : Object.FindObjectOfType(type);
 		if (!b) throw new ArgumentException("no active " + tm[0]);
+		if (type.GetFields().Select(f => f.GetValue(b)).OfType<Button>().Any(button => !button.interactable))
+		{
+			Console.WriteLine(target + ": the button is disabled");
+			return;
+		}
 		try { type.GetMethod(tm[1]).Invoke(b, null); }
 		catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
 	}

@@ -189,12 +189,15 @@ public partial class GameTests : IDisposable
 			HttpClient.DefaultProxy = new WebProxy("http://127.0.0.1:" + ((IPEndPoint)server.LocalEndpoint).Port);
 			Task.Run(() =>
 			{
-				using TcpClient client = server.AcceptTcpClient();
-				using var reader = new StreamReader(client.GetStream());
-				while (reader.ReadLine() != "") { }
-				client.GetStream().Write("HTTP/1.1 200 OK\r\nContent-Length: 0\r\nConnection: close\r\n\r\n"u8);
+				while (true)
+				{
+					using TcpClient client = server.AcceptTcpClient();
+					using var reader = new StreamReader(client.GetStream());
+					while (reader.ReadLine() != "") { }
+					client.GetStream().Write("HTTP/1.1 200 OK\r\nContent-Length: 0\r\nConnection: close\r\n\r\n"u8);
+				}
 			});
-			Do("click freecoin.ppp");
+			Do("click freecoin.ppp", "click freecoin.ppp");
 			Assert.Equal(100, PlayerPrefs.GetFloat("TotalMoney"));
 			Assert.Equal("rewarded video", Ads.shown[^1]);
 			Assert.False(coins.nointernet.enabled || coins.coinnn.interactable);
@@ -243,7 +246,7 @@ public partial class GameTests : IDisposable
 		Assert.Equal("LOCATION", Application.loadedLevelName);
 		Assert.Equal(1, PlayerPrefs.GetInt("control"));
 		Do("load main", "click CarChoose.PrevScene");
-		Assert.Equal("Splash", Application.loadedLevelName);
+		Assert.Equal("main", Application.loadedLevelName);
 	}
 
 	[Fact]
