@@ -43,8 +43,8 @@ public void Run_Bulet(){
 
 			if(MyBullet > 0){
 				MyBullet--;
+				StartCoroutine(goRealBulet());
 			}
-			StartCoroutine(goRealBulet());
 			}
 }
 	

@@ -111,6 +111,7 @@ public class Drive : MonoBehaviour {
 	public float MinSpeed = 100f;
 	private float Track_POS = 5200f;
 	public int bulletss = 4;
+	private bool crashed;
 
 
 	void Awake()
@@ -405,7 +406,7 @@ public class Drive : MonoBehaviour {
 
 
 		//----------psound
-		if(xmin == def_minX_range || xmin == def_maxX_range)
+		if(xmin == 78.5f || xmin == 224.5f)
 		{
 			if(clangTemp != xmin)
 			{
@@ -813,10 +814,11 @@ public class Drive : MonoBehaviour {
 	void OnCollisionEnter(Collision col) 
 	{
 
-		// Any listed obstacle tag ends the run: the car is hidden, a blast spawns and camAnim then
-		// shows game over.
-		if(col.gameObject.tag == "Enemy" || col.gameObject.tag == "wreck" || col.gameObject.tag == "wreckbus" || col.gameObject.tag == "wreckcar" || col.gameObject.tag == "b11" || col.gameObject.tag == "c11" || col.gameObject.tag == "bug11")
+		// Any listed obstacle tag ends the run once: the car is hidden, a blast spawns and camAnim
+		// then shows game over.
+		if(!crashed && (col.gameObject.tag == "Enemy" || col.gameObject.tag == "wreck" || col.gameObject.tag == "wreckbus" || col.gameObject.tag == "wreckcar" || col.gameObject.tag == "b11" || col.gameObject.tag == "c11" || col.gameObject.tag == "bug11"))
 		{
+			crashed = true;
 			GameObject empBlass = GameObject.Find("forSound") as GameObject;
 			BGSound yesBlass = empBlass.GetComponent<BGSound>();
 			yesBlass.blast();
@@ -825,10 +827,9 @@ public class Drive : MonoBehaviour {
 			foreach(Renderer r in rs)
 				r.enabled = false; 
 
-			// Each assignment replaces the one before, so only FreezePositionZ stays in effect.
 			transform.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeRotation;
-			transform.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezePositionY;
-			transform.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezePositionZ;
+			transform.GetComponent<Rigidbody>().constraints |= RigidbodyConstraints.FreezePositionY;
+			transform.GetComponent<Rigidbody>().constraints |= RigidbodyConstraints.FreezePositionZ;
 			Instantiate(Resources.Load("blast")as GameObject,transform.position,Quaternion.Euler(0, 0, 0));
 			StartCoroutine(camAnim());
 
@@ -1048,6 +1049,7 @@ public class Drive : MonoBehaviour {
 		{
 			Destroy (enemy1);
 		}
+		crashed = false;
 		pushMenu.enabled = false;
 		GameOverMenu.enabled = false;
 		ScreenMenu.enabled = true;
@@ -1256,10 +1258,10 @@ public class Drive : MonoBehaviour {
 	}
 	IEnumerator GoNormalBullet()
 	{
-		while (true) {
+		while (bulletss > 0) {
 			
 			// Each 0.3 second volley spends one bullet count and fires two missiles, one from each
-			// muzzle, pushed forward with a force of 700.
+			// muzzle, pushed forward with a force of 700; with no bullets left the volleys stop.
 			bulletss -= 1;
 			GameObject newbulet;
 			newbulet= Instantiate (MyMisile, BulletPosition.transform.position, BulletPosition.transform.rotation) as GameObject;

@@ -27,7 +27,9 @@ public class freecoin : MonoBehaviour {
 
 	IEnumerator checkInternetConnection(){
 		// This request only checks the connection. Any error shows the no-internet canvas and
-		// grants nothing.
+		// grants nothing. The button stays disabled while the request runs and for 10 seconds
+		// after each grant.
+		coinnn.interactable = false;
 		WWW www = new WWW("http://google.com");
 		yield return www;
 
@@ -47,13 +49,11 @@ public class freecoin : MonoBehaviour {
 			tempyourMoney1 += 100;
 			PlayerPrefs.SetFloat ("TotalMoney", tempyourMoney1);
 
-			// The button stays disabled for 10 seconds after each grant.
-			coinnn.interactable = false;
-
 			StartCoroutine(butt());
 		}
 		else{
 			nointernet.enabled = true;
+			coinnn.interactable = true;
 		}
 	}
 

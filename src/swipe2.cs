@@ -45,7 +45,7 @@ public class swipe2 : MonoBehaviour {
 
 			}
 
-			if (touch.phase == TouchPhase.Ended)
+			if (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)
 			{
 				carRotation zxc = this.transform.GetComponent<carRotation> ();
 				zxc.rotate = true;

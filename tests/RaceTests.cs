@@ -214,6 +214,11 @@ public partial class GameTests
 		Assert.Equal(2, Projectiles());
 		Do("release space", "hold f");
 		Assert.Equal(3, Projectiles());
+		Do("wait 19");
+		Assert.Equal(0, Projectiles());
+		Do("release f", "click Drive.FireBulletStart", "wait 1");
+		Assert.Equal(0, Drive.bulletss);
+		Assert.Equal(4, Projectiles());
 	}
 
 	[Fact]
