@@ -51,7 +51,7 @@ public void Run_Bulet(){
 	
 IEnumerator goRealBulet()
 		{
-				Rigidbody instantiatedProjectile = Instantiate(projectile,transform.position,transform.rotation) as Rigidbody;
+				Rigidbody instantiatedProjectile = Instantiate(projectile,transform.position,transform.rotation);
 				instantiatedProjectile.velocity = direction ;
 				// Velocity is speed along the shooter's local forward axis, e.g. 10 units per
 				// second straight ahead.

@@ -34,7 +34,7 @@ public class BusAuto : MonoBehaviour
 			xpost = 108;
 
 		Vector3 targetPos = rb.position;
-		targetPos.x = Mathf.Lerp (targetPos.x, xpost, (float)(10f * Time.deltaTime));
+		targetPos.x = Mathf.Lerp (targetPos.x, xpost, 10f * Time.deltaTime);
 		rb.position = targetPos;
 
 		SensorUse ();

@@ -117,7 +117,7 @@ public class Drive : MonoBehaviour {
 	void Awake()
 	{
 		GameObject emp12;
-		emp12 = GameObject.Find ("forADD") as GameObject;
+		emp12 = GameObject.Find ("forADD");
 		if(emp12)
 		{
 			GoogleMobileAdsDemoScript yes1 = emp12.GetComponent<GoogleMobileAdsDemoScript>();
@@ -154,7 +154,7 @@ public class Drive : MonoBehaviour {
 		// GetComponent gives back the Canvas already assigned in the inspector; these assignments
 		// keep the same objects.
 		ScreenMenu = ScreenMenu.GetComponent<Canvas>();
-		GameOverMenu = GameOverMenu.GetComponent<Canvas>() as Canvas;
+		GameOverMenu = GameOverMenu.GetComponent<Canvas>();
 
 		option = option.GetComponent<Canvas> ();
 
@@ -630,7 +630,7 @@ public class Drive : MonoBehaviour {
 
 
 
-		GameObject emp11 = GameObject.Find("forSound") as GameObject;
+		GameObject emp11 = GameObject.Find("forSound");
 		BGSound yes11 = emp11.GetComponent<BGSound>();
 		yes11.CurentSpeed = MySpeed;
 
@@ -819,7 +819,7 @@ public class Drive : MonoBehaviour {
 		if(!crashed && (col.gameObject.tag == "Enemy" || col.gameObject.tag == "wreck" || col.gameObject.tag == "wreckbus" || col.gameObject.tag == "wreckcar" || col.gameObject.tag == "b11" || col.gameObject.tag == "c11" || col.gameObject.tag == "bug11"))
 		{
 			crashed = true;
-			GameObject empBlass = GameObject.Find("forSound") as GameObject;
+			GameObject empBlass = GameObject.Find("forSound");
 			BGSound yesBlass = empBlass.GetComponent<BGSound>();
 			yesBlass.blast();
 
@@ -872,13 +872,13 @@ public class Drive : MonoBehaviour {
 
 	public void gameOverMenu()
 	{
-		GameObject empADD = GameObject.Find("forADD") as GameObject;
+		GameObject empADD = GameObject.Find("forADD");
 		if(empADD)
 		{
 			GoogleMobileAdsDemoScript yes23 = empADD.GetComponent<GoogleMobileAdsDemoScript>();
 			yes23.showI();
 		}
-		GameObject emp12 = GameObject.Find("forSound") as GameObject;
+		GameObject emp12 = GameObject.Find("forSound");
 		BGSound yes21 = emp12.GetComponent<BGSound>();
 		yes21.CarEngineStop();
 
@@ -938,11 +938,11 @@ public class Drive : MonoBehaviour {
 
 
 
-			GameObject empCoin = GameObject.Find("forSound") as GameObject;
+			GameObject empCoin = GameObject.Find("forSound");
 			BGSound yesCoinCollect = empCoin.GetComponent<BGSound>();
 			yesCoinCollect.coinon();
 
-			GameObject emput = GameObject.Find("spawmissile") as GameObject;
+			GameObject emput = GameObject.Find("spawmissile");
 			shoot SH = emput.GetComponent<shoot>();
 			SH.MyBullet += 1;
 
@@ -951,7 +951,7 @@ public class Drive : MonoBehaviour {
 
 		if (other.gameObject.tag == "Coin")
 		{
-			GameObject empCoin1 = GameObject.Find("forSound") as GameObject;
+			GameObject empCoin1 = GameObject.Find("forSound");
 			BGSound yesCoinCollect1 = empCoin1.GetComponent<BGSound>();
 			yesCoinCollect1.coinon();
 
@@ -1061,7 +1061,7 @@ public class Drive : MonoBehaviour {
 	{
 		int soundType2 = PlayerPrefs.GetInt ("soundImage");
 		if (soundType2 != 1) {
-			GameObject emp13 = GameObject.Find("forSound") as GameObject;
+			GameObject emp13 = GameObject.Find("forSound");
 			BGSound yes13 = emp13.GetComponent<BGSound>();
 			yes13.BTEffect ();
 			yes13.CarEngineStop ();
@@ -1077,7 +1077,7 @@ public class Drive : MonoBehaviour {
 	{
 		int soundType2 = PlayerPrefs.GetInt ("soundImage");
 		if (soundType2 != 1) {
-			GameObject emp13 = GameObject.Find("forSound") as GameObject;
+			GameObject emp13 = GameObject.Find("forSound");
 			BGSound yes13 = emp13.GetComponent<BGSound>();
 			yes13.BTEffect ();
 			yes13.CarEngineStop ();
@@ -1100,7 +1100,7 @@ public class Drive : MonoBehaviour {
 
 		int soundType2 = PlayerPrefs.GetInt ("soundImage");
 		if (soundType2 != 1) {
-			GameObject emp13 = GameObject.Find("forSound") as GameObject;
+			GameObject emp13 = GameObject.Find("forSound");
 			BGSound yes13 = emp13.GetComponent<BGSound>();
 			yes13.BTEffect ();
 			yes13.CarEngineStart ();
@@ -1115,7 +1115,7 @@ public class Drive : MonoBehaviour {
 
 		int soundType2 = PlayerPrefs.GetInt ("soundImage");
 		if (soundType2 != 1) {
-			GameObject emp13 = GameObject.Find("forSound") as GameObject;
+			GameObject emp13 = GameObject.Find("forSound");
 			BGSound yes13 = emp13.GetComponent<BGSound>();
 			yes13.BTEffect ();
 			yes13.CarEngineStop ();
@@ -1130,7 +1130,7 @@ public class Drive : MonoBehaviour {
 
 
 	public void OnGarageClick(){
-		GameObject emp12 = GameObject.Find("forADD") as GameObject;
+		GameObject emp12 = GameObject.Find("forADD");
 		if(emp12)
 		{
 			GoogleMobileAdsDemoScript yes12 = emp12.GetComponent<GoogleMobileAdsDemoScript>();
@@ -1157,7 +1157,7 @@ public class Drive : MonoBehaviour {
 		// sound1 0 means sound is on, so this call mutes everything and sets soundImage 1, which
 		// the other handlers check before playing sounds.
 		if (soundType == 0) {
-			GameObject emp12 = GameObject.Find("forSound") as GameObject;
+			GameObject emp12 = GameObject.Find("forSound");
 			BGSound yes12 = emp12.GetComponent<BGSound>();
 			yes12.bgStop ();
 			yes12.CarEngineStop ();
@@ -1168,7 +1168,7 @@ public class Drive : MonoBehaviour {
 		} else {
 
 
-			GameObject emp14 = GameObject.Find("forSound") as GameObject;
+			GameObject emp14 = GameObject.Find("forSound");
 			BGSound yes14 = emp14.GetComponent<BGSound>();
 			yes14.playAreaPlay ();
 
@@ -1182,7 +1182,7 @@ public class Drive : MonoBehaviour {
 
 	public void volumeTexture1()
 	{
-		GameObject emp15 = GameObject.Find("forSound") as GameObject;
+		GameObject emp15 = GameObject.Find("forSound");
 		BGSound yes15 = emp15.GetComponent<BGSound>();
 
 		int soundType2 = PlayerPrefs.GetInt ("soundImage");
@@ -1240,7 +1240,7 @@ public class Drive : MonoBehaviour {
 	public void FireBulletStart()
 	{
 
-		GameObject emp15 = GameObject.Find("forSound") as GameObject;
+		GameObject emp15 = GameObject.Find("forSound");
 		BGSound yes15 = emp15.GetComponent<BGSound>();
 		yes15.missiledown ();
 
@@ -1251,7 +1251,7 @@ public class Drive : MonoBehaviour {
 	public void FireBulletStop()
 	{
 
-		GameObject emp15 = GameObject.Find("forSound") as GameObject;
+		GameObject emp15 = GameObject.Find("forSound");
 		BGSound yes15 = emp15.GetComponent<BGSound>();
 		yes15.missileup ();
 		StopCoroutine ("GoNormalBullet");
@@ -1264,11 +1264,11 @@ public class Drive : MonoBehaviour {
 			// muzzle, pushed forward with a force of 700; with no bullets left the volleys stop.
 			bulletss -= 1;
 			GameObject newbulet;
-			newbulet= Instantiate (MyMisile, BulletPosition.transform.position, BulletPosition.transform.rotation) as GameObject;
+			newbulet= Instantiate (MyMisile, BulletPosition.transform.position, BulletPosition.transform.rotation);
 			newbulet.GetComponent<Rigidbody>().AddForce(newbulet.transform.forward*700);
 		
 			GameObject newbulet1;
-			newbulet1= Instantiate (MyMisile, BulletPosition2.transform.position, BulletPosition2.transform.rotation) as GameObject;
+			newbulet1= Instantiate (MyMisile, BulletPosition2.transform.position, BulletPosition2.transform.rotation);
 			newbulet1.GetComponent<Rigidbody>().AddForce(newbulet1.transform.forward*700);
 
 			yield return new WaitForSeconds (0.3f);

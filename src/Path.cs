@@ -20,7 +20,7 @@ public class Path : MonoBehaviour {
 	void Start () {
 		
 		Vector3 newPos = new Vector3(0,0,Zpos);
-		GameObject pathObj = Instantiate(RoadObj1, newPos, Quaternion.Euler(0,0,0)) as GameObject;
+		GameObject pathObj = Instantiate(RoadObj1, newPos, Quaternion.Euler(0,0,0));
 		myArrayList.Add(pathObj);
 		
 		// Values 0 to 3 pick the cars named "1" to "4"; anything else, including negatives, picks
@@ -73,21 +73,21 @@ public class Path : MonoBehaviour {
 		{
 		
 			Vector3 newPos = new Vector3(0,0,Zpos);
-			GameObject pathObj = Instantiate(RoadObj1, newPos, Quaternion.Euler(0,0,0)) as GameObject;
+			GameObject pathObj = Instantiate(RoadObj1, newPos, Quaternion.Euler(0,0,0));
 			myArrayList.Add(pathObj);
 		
 		}
 		else if(PathCount ==2)
 		{
 			Vector3 newPos = new Vector3(0,0,Zpos);
-			GameObject pathObj = Instantiate(RoadObj2, newPos, Quaternion.Euler(0,0,0)) as GameObject;
+			GameObject pathObj = Instantiate(RoadObj2, newPos, Quaternion.Euler(0,0,0));
 			myArrayList.Add(pathObj);
 			
 		}
 		else 
 		{
 			Vector3 newPos = new Vector3(0,0,Zpos);
-			GameObject pathObj = Instantiate(RoadObj3, newPos, Quaternion.Euler(0,0,0)) as GameObject;
+			GameObject pathObj = Instantiate(RoadObj3, newPos, Quaternion.Euler(0,0,0));
 			myArrayList.Add(pathObj);
 			// Resetting to 0 makes the next increment give 1, so the cycle repeats.
 			PathCount = 0;

@@ -58,7 +58,7 @@ public void Run_Bulet(){
 	
 IEnumerator goRealBulet()
 		{
-				Rigidbody instantiatedProjectile = Instantiate(projectile,transform.position,transform.rotation) as Rigidbody;
+				Rigidbody instantiatedProjectile = Instantiate(projectile,transform.position,transform.rotation);
 				instantiatedProjectile.velocity = direction ;
 				instantiatedProjectile.velocity = transform.TransformDirection( new Vector3(0 ,0, speed) );				
 				// Blocks further shots until delay seconds pass.
