@@ -39,8 +39,6 @@ public class Cam : MonoBehaviour
 		BGSound sn = foo.GetComponent<BGSound>();
 		sn.CarEngineStop();
 
-		int t = PlayerPrefs.GetInt ("soundImage");
-
 	
 		StartCoroutine("StartTimer");
 		// The race is frozen until StartTimer finishes. That coroutine waits in real time because

@@ -157,7 +157,6 @@ public class RivAutoEnemy : MonoBehaviour {
 			Debug.Log("hittttttttt"+script.totalhit);
 			
 			
-			Vector3 expPos = new Vector3(transform.position.x,transform.position.y,transform.position.z);
 			Instantiate(Resources.Load("exp") as GameObject, transform.position,Quaternion.Euler(0,0,0));
 			Destroy(gameObject);		
 		}

@@ -130,8 +130,6 @@ public class SelectCar : MonoBehaviour {
 
 		// The choice is saved after moving, so the stored ID matches the car now shown.
 		PlayerPrefs.SetInt ("carSelected111", _currentID);
-
-		int carDamage1 = PlayerPrefs.GetInt ("carSelected111");
     }
 
     public void getRightHit()
@@ -210,8 +208,6 @@ public class SelectCar : MonoBehaviour {
 	public void selectCarFunction()
 	{
 		PlayerPrefs.SetInt ("carSelected111", _currentID);
-
-		int carDamage3 = PlayerPrefs.GetInt ("carSelected111");
 
 		int bnn1 = PlayerPrefs.GetInt("soundImage");
 		if (bnn1 != 1) {
