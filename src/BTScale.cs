@@ -10,18 +10,18 @@ public class BTScale : MonoBehaviour
 	{
 		// Uses the smaller of width / 1032 and height / 600. A 2064×900 parent gives 1.5, so the
 		// aspect ratio is kept.
-		float hScale = parentsize.rect.width / 1032;
-		float wScale = parentsize.rect.height / 600;
-		float difValue1 = 0;
-		if (hScale < wScale) {
+		float wScale = parentsize.rect.width / 1032;
+		float hScale = parentsize.rect.height / 600;
+		float scale = 0;
+		if (wScale < hScale) {
 
-			difValue1  = hScale ;
+			scale  = wScale ;
 		}
 		else
 		{
-			difValue1  = wScale;
+			scale  = hScale;
 		}
-		gameObject.GetComponent<RectTransform>().sizeDelta = new Vector2( realwidth *  difValue1, realheight   * difValue1 );
+		gameObject.GetComponent<RectTransform>().sizeDelta = new Vector2( realwidth *  scale, realheight   * scale );
 
 	}
 

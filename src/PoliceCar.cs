@@ -100,13 +100,13 @@ public class PoliceCar : MonoBehaviour {
 				Vector3 v = rb.position;  // i.e transform.position
 				// In FixedUpdate, Time.deltaTime is the fixed step. With a 0.02 step, the factor
 				// is 50 * 0.02 = 1, so x lands on the player's x in one step.
-				v.x = Mathf.Lerp(v.x, PLAYER.transform.position.x, (40 + 10) * Time.deltaTime);
+				v.x = Mathf.Lerp(v.x, PLAYER.transform.position.x, 50 * Time.deltaTime);
 				rb.position = v;
 			}
 			else
 			{
 				Vector3 v = rb.position;  // i.e transform.position
-				v.x = Mathf.Lerp(v.x, PLAYER.transform.position.x, (40 + 10) * Time.deltaTime);
+				v.x = Mathf.Lerp(v.x, PLAYER.transform.position.x, 50 * Time.deltaTime);
 				rb.position = v;
 			}
 
@@ -138,8 +138,8 @@ public class PoliceCar : MonoBehaviour {
 		int cright = 0;
 		int rleft = 0;
 		int rright = 0;
-		int player1 = 0;
-		int player2 = 0;
+		int outerLeft = 0;
+		int outerRight = 0;
 		
 		Vector3 fwd;
 
@@ -153,7 +153,7 @@ public class PoliceCar : MonoBehaviour {
             // are ignored.
             if((hit.collider.gameObject.tag=="Enemy")||(hit.collider.gameObject.tag=="Player"))
 			{
-				player1 = 1;
+				outerLeft = 1;
 			}
 		}
 
@@ -163,7 +163,7 @@ public class PoliceCar : MonoBehaviour {
 		{
             if((hit.collider.gameObject.tag=="Enemy")||(hit.collider.gameObject.tag=="Player"))
 			{
-				player2 = 1;
+				outerRight = 1;
 			}
 		}
 
@@ -281,40 +281,40 @@ public class PoliceCar : MonoBehaviour {
 			{
 				if(fleft == 0 && cleft == 0 && rleft == 0)
 				{
-					if(player1 == 0)
+					if(outerLeft == 0)
 					LeftMoveMe();
 				}
-				else if(fright == 0 && cright == 0 && rright == 0 && player2 == 0)
+				else if(fright == 0 && cright == 0 && rright == 0 && outerRight == 0)
 				RightMoveMe();
 			}
 			else
 			{		
 				if(fright == 0 && cright == 0 && rright == 0)
 				{
-					if(player2 == 0)
+					if(outerRight == 0)
 					RightMoveMe();
 				}
-				else if(fleft == 0 && cleft == 0 && rleft == 0 && player1 == 0)
+				else if(fleft == 0 && cleft == 0 && rleft == 0 && outerLeft == 0)
 				LeftMoveMe();
 			}
 		}
 
 
 
-		float xxx = transform.position.x;
+		float targetX = transform.position.x;
 
 		Vector3 v = rb.position;  // i.e transform.position
 		
 		// The target x is kept within 92.5 to 107.5 so the car stays on the road.
-		if(xxx < 92.5f)
-		xxx = 92.5f;
-		if(xxx > 107.5f)
-		xxx = 107.5f;
+		if(targetX < 92.5f)
+		targetX = 92.5f;
+		if(targetX > 107.5f)
+		targetX = 107.5f;
 		
 
 		// The factor is 10 * step, which is 0.2 at a 0.02 step. This pulls the car back in
 		// gradually rather than snapping it.
-		v.x = Mathf.Lerp(v.x, xxx, (40 - 30) * Time.deltaTime);
+		v.x = Mathf.Lerp(v.x, targetX, 10 * Time.deltaTime);
 		rb.position = v;
 	}
 
@@ -323,14 +323,14 @@ public class PoliceCar : MonoBehaviour {
 		Vector3 v = rb.position;  // i.e transform.position
 		// The target is 1 unit to the left with a factor of 20 * step. At 0.02 that moves the car
 		// 0.4 units per call.
-		v.x = Mathf.Lerp(v.x, transform.position.x-1, (40 - 20) * Time.deltaTime);
+		v.x = Mathf.Lerp(v.x, transform.position.x-1, 20 * Time.deltaTime);
 		rb.position = v;
 	}
 
 	void RightMoveMe()
 	{
 		Vector3 v = rb.position;  // i.e transform.position
-		v.x = Mathf.Lerp(v.x, transform.position.x+1, (40 - 20) * Time.deltaTime);
+		v.x = Mathf.Lerp(v.x, transform.position.x+1, 20 * Time.deltaTime);
 		rb.position = v;
 	}
 

@@ -71,10 +71,10 @@ public class RivAutoEnemy : MonoBehaviour {
 	{
 		flag=0;
 		
-		float carTheta= 15.0f;
+		float distance= 15.0f;
 		direction = transform.TransformDirection(Vector3.forward);
-		Debug.DrawRay(transform.position,direction*carTheta,Color.green);
-		if(Physics.Raycast(transform.position,direction,out hit, carTheta))
+		Debug.DrawRay(transform.position,direction*distance,Color.green);
+		if(Physics.Raycast(transform.position,direction,out hit, distance))
 		{
 			if(hit.collider.gameObject.tag =="Enemy")
 			{
@@ -87,10 +87,10 @@ public class RivAutoEnemy : MonoBehaviour {
 		
 		
 		
-		Vector3 dirr1 = new Vector3(transform.position.x-1.2f,transform.position.y,transform.position.z);
+		Vector3 leftSensor = new Vector3(transform.position.x-1.2f,transform.position.y,transform.position.z);
 		
-		Debug.DrawRay(dirr1,Vector3.forward*carTheta,Color.green);
-		if(Physics.Raycast(dirr1,Vector3.forward,out hit, carTheta))
+		Debug.DrawRay(leftSensor,Vector3.forward*distance,Color.green);
+		if(Physics.Raycast(leftSensor,Vector3.forward,out hit, distance))
 		{
 			if(hit.collider.gameObject.tag =="Enemy")
 			{
@@ -104,9 +104,9 @@ public class RivAutoEnemy : MonoBehaviour {
 		
 		
 		
-		Vector3 dirr2 = new Vector3(transform.position.x+1.2f,transform.position.y,transform.position.z);
-		Debug.DrawRay(dirr2,Vector3.forward*carTheta,Color.green);
-		if(Physics.Raycast(dirr2,Vector3.forward,out hit, carTheta))
+		Vector3 rightSensor = new Vector3(transform.position.x+1.2f,transform.position.y,transform.position.z);
+		Debug.DrawRay(rightSensor,Vector3.forward*distance,Color.green);
+		if(Physics.Raycast(rightSensor,Vector3.forward,out hit, distance))
 		{	
 			if(hit.collider.gameObject.tag =="Enemy" )
 			{

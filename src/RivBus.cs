@@ -65,12 +65,12 @@ public class RivBus : MonoBehaviour {
 	{
 		flag=0;
 
-		float carTheta = 15.0f; 
+		float distance = 15.0f; 
 		
 		
 		Vector3 dirr3 = new Vector3(transform.position.x+0.25f,transform.position.y,transform.position.z);
-		Debug.DrawRay(dirr3,Vector3.forward*carTheta,Color.green);
-		if(Physics.Raycast(dirr3,Vector3.forward,out hit, carTheta))
+		Debug.DrawRay(dirr3,Vector3.forward*distance,Color.green);
+		if(Physics.Raycast(dirr3,Vector3.forward,out hit, distance))
 		{	
 			if(hit.collider.gameObject.tag =="Enemy" )
 			{
@@ -83,8 +83,8 @@ public class RivBus : MonoBehaviour {
 		
 		
 		Vector3 dirr4 = new Vector3(transform.position.x-0.3f,transform.position.y,transform.position.z);
-		Debug.DrawRay(dirr4,Vector3.forward*carTheta,Color.green);
-		if(Physics.Raycast(dirr4,Vector3.forward,out hit, carTheta))
+		Debug.DrawRay(dirr4,Vector3.forward*distance,Color.green);
+		if(Physics.Raycast(dirr4,Vector3.forward,out hit, distance))
 		{	
 			if(hit.collider.gameObject.tag =="Enemy" )
 			{
@@ -95,8 +95,8 @@ public class RivBus : MonoBehaviour {
 		}
 		
 		Vector3 dirr5 = new Vector3(transform.position.x+0.8f,transform.position.y,transform.position.z);
-		Debug.DrawRay(dirr5,Vector3.forward*carTheta,Color.green);
-		if(Physics.Raycast(dirr5,Vector3.forward,out hit, carTheta))
+		Debug.DrawRay(dirr5,Vector3.forward*distance,Color.green);
+		if(Physics.Raycast(dirr5,Vector3.forward,out hit, distance))
 		{	
 			if(hit.collider.gameObject.tag =="Enemy" )
 			{
