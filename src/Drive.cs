@@ -116,12 +116,11 @@ public class Drive : MonoBehaviour {
 
 	void Awake()
 	{
-		GameObject emp12;
-		emp12 = GameObject.Find ("forADD");
-		if(emp12)
+		GameObject adObj = GameObject.Find ("forADD");
+		if(adObj)
 		{
-			GoogleMobileAdsDemoScript yes1 = emp12.GetComponent<GoogleMobileAdsDemoScript>();
-			yes1.HideBannerAds();
+			GoogleMobileAdsDemoScript ads = adObj.GetComponent<GoogleMobileAdsDemoScript>();
+			ads.HideBannerAds();
 		}
 
 	}
@@ -229,17 +228,17 @@ public class Drive : MonoBehaviour {
 
 	IEnumerator GenerateCar() {
 
-		float mrrnadom = Random.Range(150, 200);
-		LastCarZ = transform.position.z  +  mrrnadom;
+		float gap = Random.Range(150, 200);
+		LastCarZ = transform.position.z  +  gap;
 	
 
-		foreach(GameObject fooObj in GameObject.FindGameObjectsWithTag("Enemy")) {
-			if (fooObj.transform.position.z > LastCarZ) {
-				LastCarZ = fooObj.transform.position.z ;
+		foreach(GameObject enemy in GameObject.FindGameObjectsWithTag("Enemy")) {
+			if (enemy.transform.position.z > LastCarZ) {
+				LastCarZ = enemy.transform.position.z ;
 			}
 
-			float temp3 = Random.Range (createDistMin,createDistMax);
-			float LastCar = LastCarZ  +  temp3;
+			float spacing = Random.Range (createDistMin,createDistMax);
+			float LastCar = LastCarZ  +  spacing;
 			Truck1.transform.position = new Vector3 (78, 5.9f, LastCar);
 			Truck2.transform.position = new Vector3 (90, 5.9f, LastCar+200);
 			Truck3.transform.position = new Vector3 (130, 5.9f, LastCar+250);
@@ -256,15 +255,15 @@ public class Drive : MonoBehaviour {
 		wheelPossision ();
 
 		SpeedCheckCount ();
-		RunTruck ();
+		RunCar ();
 
-		DestroyEnemyCar ();
+		RecycleEnemyCar ();
 
 		DestroyCoin ();
 		DestroyMissile ();
-		DestroyBus ();
-		DestroyCar ();
-		DestroyWreck ();
+		RecycleWreckBus ();
+		RecycleWreckCar ();
+		RecycleWreck ();
 
 		TrackChange ();
 
@@ -444,8 +443,8 @@ public class Drive : MonoBehaviour {
 
 		// This runs every frame, so the stored high score is raised as soon as the live score
 		// passes it, not only when the run ends.
-		float highScore40 = PlayerPrefs.GetFloat ("highScore");
-		if(highScore40 <MyTotalScore)
+		float highScore = PlayerPrefs.GetFloat ("highScore");
+		if(highScore <MyTotalScore)
 		{
 			PlayerPrefs.SetFloat ("highScore", MyTotalScore);
 		}
@@ -594,7 +593,7 @@ public class Drive : MonoBehaviour {
 	}
 
 
-	void RunTruck()
+	void RunCar()
 	{
 		MySpeed = rb.velocity.magnitude;
 
@@ -630,9 +629,9 @@ public class Drive : MonoBehaviour {
 
 
 
-		GameObject emp11 = GameObject.Find("forSound");
-		BGSound yes11 = emp11.GetComponent<BGSound>();
-		yes11.CurentSpeed = MySpeed;
+		GameObject soundObj = GameObject.Find("forSound");
+		BGSound sound = soundObj.GetComponent<BGSound>();
+		sound.CurentSpeed = MySpeed;
 
 		// Gas grows velocity by 0.3% per frame, so the gain depends on frame rate; above the car's
 		// SpeedLimit it is cut back to exactly that limit.
@@ -672,15 +671,15 @@ public class Drive : MonoBehaviour {
 			}
 		}
 
-		Vector3 TT = new Vector3 (0, 0, 10f);
-		rb.AddForce (TT);
+		Vector3 forward = new Vector3 (0, 0, 10f);
+		rb.AddForce (forward);
 
 
 
-		int dvalu1 = (int)Mathf.Round (MySpeed) / 2;
+		int shownSpeed = (int)Mathf.Round (MySpeed) / 2;
 		// Shown speed is half the rigidbody speed, rounded first: a velocity magnitude of 301
 		// rounds to 301, and integer division by 2 shows 150.
-		speed_txtobj.text = "" + dvalu1;
+		speed_txtobj.text = "" + shownSpeed;
 
 		// World units are divided by 2000 to get the kilometres shown, so moving 200 units adds
 		// 0.1 KM.
@@ -710,30 +709,30 @@ public class Drive : MonoBehaviour {
 		
 
 
-	void DestroyEnemyCar()
+	void RecycleEnemyCar()
 	{
-		foreach(GameObject fooObj in GameObject.FindGameObjectsWithTag("Enemy"))
+		foreach(GameObject enemy in GameObject.FindGameObjectsWithTag("Enemy"))
 		{
-			float mrrnadom = Random.Range(150, 200);
-			LastCarZ = transform.position.z + mrrnadom;
-			float smht = transform.position.z - fooObj.transform.position.z;
+			float gap = Random.Range(150, 200);
+			LastCarZ = transform.position.z + gap;
+			float behind = transform.position.z - enemy.transform.position.z;
 
 			// Enemy cars more than 500 behind or more than 1000 ahead are moved to a random X
 			// ahead instead of being destroyed; the height used depends on the prefab clone name.
-			if (smht > 500 || fooObj.transform.position.z - transform.position.z > 1000) 
+			if (behind > 500 || enemy.transform.position.z - transform.position.z > 1000) 
 			{
 				float xpos = Random.Range(78, 223);
-				if (fooObj.gameObject.name == "car(Clone)") {
-					fooObj.transform.position = new Vector3(xpos,7.29f,LastCarZ+ 600);
+				if (enemy.gameObject.name == "car(Clone)") {
+					enemy.transform.position = new Vector3(xpos,7.29f,LastCarZ+ 600);
 				}
-				if (fooObj.gameObject.name == "car2(Clone)") {
-					fooObj.transform.position = new Vector3(xpos,7.04f,LastCarZ + 800);
+				if (enemy.gameObject.name == "car2(Clone)") {
+					enemy.transform.position = new Vector3(xpos,7.04f,LastCarZ + 800);
 				}
-				if (fooObj.gameObject.name == "car3(Clone)") {
-					fooObj.transform.position = new Vector3(xpos,7.5f,LastCarZ + 800);
+				if (enemy.gameObject.name == "car3(Clone)") {
+					enemy.transform.position = new Vector3(xpos,7.5f,LastCarZ + 800);
 				}
-				if (fooObj.gameObject.name == "car4(Clone)") {
-					fooObj.transform.position = new Vector3(xpos,10.4f,LastCarZ + 800);
+				if (enemy.gameObject.name == "car4(Clone)") {
+					enemy.transform.position = new Vector3(xpos,10.4f,LastCarZ + 800);
 				}
 
 			}
@@ -741,53 +740,53 @@ public class Drive : MonoBehaviour {
 		}
 	}
 
-	void DestroyWreck()
+	void RecycleWreck()
 	{
-		foreach(GameObject fooObj in GameObject.FindGameObjectsWithTag("wreck"))
+		foreach(GameObject wreck in GameObject.FindGameObjectsWithTag("wreck"))
 		{
-			float mrrnadom = Random.Range(300, 400);
-			LastCarZ = transform.position.z + mrrnadom;
-			float smht = transform.position.z - fooObj.transform.position.z;
+			float gap = Random.Range(300, 400);
+			LastCarZ = transform.position.z + gap;
+			float behind = transform.position.z - wreck.transform.position.z;
 
 			// Wrecks use wider windows than traffic: recycled when 500 behind or over 3000 ahead,
 			// and placed 1000 to 2700 beyond a point 300 to 400 ahead.
-			if (smht > 500 || fooObj.transform.position.z - transform.position.z > 3000) 
+			if (behind > 500 || wreck.transform.position.z - transform.position.z > 3000) 
 			{
 
-				fooObj.transform.position = new Vector3(223,17.3f,LastCarZ + 1000);
+				wreck.transform.position = new Vector3(223,17.3f,LastCarZ + 1000);
 			}
 
 		}
 	}
 
-	void DestroyBus()
+	void RecycleWreckBus()
 	{
-		foreach(GameObject fooObj in GameObject.FindGameObjectsWithTag("wreckbus"))
+		foreach(GameObject wreck in GameObject.FindGameObjectsWithTag("wreckbus"))
 		{
-			float mrrnadom = Random.Range(300, 400);
-			LastCarZ = transform.position.z + mrrnadom;
-			float smht = transform.position.z - fooObj.transform.position.z;
+			float gap = Random.Range(300, 400);
+			LastCarZ = transform.position.z + gap;
+			float behind = transform.position.z - wreck.transform.position.z;
 
-			if (smht > 500 || fooObj.transform.position.z - transform.position.z > 3000) 
+			if (behind > 500 || wreck.transform.position.z - transform.position.z > 3000) 
 			{
 
-				fooObj.transform.position = new Vector3(79,15.2f,LastCarZ + 2700);
+				wreck.transform.position = new Vector3(79,15.2f,LastCarZ + 2700);
 			}
 
 		}
 	}
-	void DestroyCar()
+	void RecycleWreckCar()
 	{
-		foreach(GameObject fooObj in GameObject.FindGameObjectsWithTag("wreckcar"))
+		foreach(GameObject wreck in GameObject.FindGameObjectsWithTag("wreckcar"))
 		{
-			float mrrnadom = Random.Range(300, 400);
-			LastCarZ = transform.position.z + mrrnadom;
-			float smht = transform.position.z - fooObj.transform.position.z;
+			float gap = Random.Range(300, 400);
+			LastCarZ = transform.position.z + gap;
+			float behind = transform.position.z - wreck.transform.position.z;
 
-			if (smht > 500 || fooObj.transform.position.z - transform.position.z > 3000) 
+			if (behind > 500 || wreck.transform.position.z - transform.position.z > 3000) 
 			{
 
-				fooObj.transform.position = new Vector3(97,7.4f,LastCarZ + 1700);
+				wreck.transform.position = new Vector3(97,7.4f,LastCarZ + 1700);
 			}
 
 		}
@@ -797,15 +796,15 @@ public class Drive : MonoBehaviour {
 
 	void DestroyCoin()
 	{
-		foreach(GameObject SCP in GameObject.FindGameObjectsWithTag("Coin"))
+		foreach(GameObject coin in GameObject.FindGameObjectsWithTag("Coin"))
 		{
-			float diff = transform.position.z - SCP.transform.position.z;
+			float diff = transform.position.z - coin.transform.position.z;
 
 			// Coins more than 40 behind the car are destroyed; they are spawned fresh, not
 			// recycled.
 			if (diff > 40) 
 			{
-				Destroy (SCP);
+				Destroy (coin);
 			}
 
 		}
@@ -819,9 +818,9 @@ public class Drive : MonoBehaviour {
 		if(!crashed && (col.gameObject.tag == "Enemy" || col.gameObject.tag == "wreck" || col.gameObject.tag == "wreckbus" || col.gameObject.tag == "wreckcar" || col.gameObject.tag == "b11" || col.gameObject.tag == "c11" || col.gameObject.tag == "bug11"))
 		{
 			crashed = true;
-			GameObject empBlass = GameObject.Find("forSound");
-			BGSound yesBlass = empBlass.GetComponent<BGSound>();
-			yesBlass.blast();
+			GameObject soundObj = GameObject.Find("forSound");
+			BGSound sound = soundObj.GetComponent<BGSound>();
+			sound.blast();
 
 			Renderer[] rs = gameObject.GetComponentsInChildren<Renderer>();
 			foreach(Renderer r in rs)
@@ -872,15 +871,15 @@ public class Drive : MonoBehaviour {
 
 	public void gameOverMenu()
 	{
-		GameObject empADD = GameObject.Find("forADD");
-		if(empADD)
+		GameObject adObj = GameObject.Find("forADD");
+		if(adObj)
 		{
-			GoogleMobileAdsDemoScript yes23 = empADD.GetComponent<GoogleMobileAdsDemoScript>();
-			yes23.showI();
+			GoogleMobileAdsDemoScript ads = adObj.GetComponent<GoogleMobileAdsDemoScript>();
+			ads.showI();
 		}
-		GameObject emp12 = GameObject.Find("forSound");
-		BGSound yes21 = emp12.GetComponent<BGSound>();
-		yes21.CarEngineStop();
+		GameObject soundObj = GameObject.Find("forSound");
+		BGSound sound = soundObj.GetComponent<BGSound>();
+		sound.CarEngineStop();
 
 
 		//--------------local variable---so--only--in--the--game---over--scene-----
@@ -913,11 +912,11 @@ public class Drive : MonoBehaviour {
 		// out here.
 		Finalscore.text = "" + (total1 + total2 + total5).ToString("0");
 
-		float totalMoney11 = PlayerPrefs.GetFloat ("TotalMoney");
+		float totalMoney = PlayerPrefs.GetFloat ("TotalMoney");
 		// Earned money adds distance, speed, coins and hits onto the saved total; overtakes do not
 		// pay.
-		float TotalCash1 = totalMoney11 + (total1 + total2 + total3 + total5);
-		PlayerPrefs.SetFloat ("TotalMoney",TotalCash1);
+		float totalCash = totalMoney + (total1 + total2 + total3 + total5);
+		PlayerPrefs.SetFloat ("TotalMoney",totalCash);
 	}//----gameOver-----
 
 
@@ -938,22 +937,22 @@ public class Drive : MonoBehaviour {
 
 
 
-			GameObject empCoin = GameObject.Find("forSound");
-			BGSound yesCoinCollect = empCoin.GetComponent<BGSound>();
-			yesCoinCollect.coinon();
+			GameObject soundObj = GameObject.Find("forSound");
+			BGSound sound = soundObj.GetComponent<BGSound>();
+			sound.coinon();
 
-			GameObject emput = GameObject.Find("spawmissile");
-			shoot SH = emput.GetComponent<shoot>();
-			SH.MyBullet += 1;
+			GameObject gun = GameObject.Find("spawmissile");
+			shoot shot = gun.GetComponent<shoot>();
+			shot.MyBullet += 1;
 
 			Destroy(other.gameObject);
 		}
 
 		if (other.gameObject.tag == "Coin")
 		{
-			GameObject empCoin1 = GameObject.Find("forSound");
-			BGSound yesCoinCollect1 = empCoin1.GetComponent<BGSound>();
-			yesCoinCollect1.coinon();
+			GameObject soundObj = GameObject.Find("forSound");
+			BGSound sound = soundObj.GetComponent<BGSound>();
+			sound.coinon();
 
 			CoinAmount += 1;
 			coin_txtobj.text = "$ " + CoinAmount;
@@ -968,14 +967,14 @@ public class Drive : MonoBehaviour {
 
 	void DestroyMissile()
 	{
-		foreach(GameObject MissileR in GameObject.FindGameObjectsWithTag("cube"))
+		foreach(GameObject pickup in GameObject.FindGameObjectsWithTag("cube"))
 		{
-			float smht =  transform.position.z -  MissileR.transform.position.z;
+			float behind =  transform.position.z -  pickup.transform.position.z;
 
 			// Ammo pickups tagged cube are removed once 20 behind the car.
-			if (smht > 20) 
+			if (behind > 20) 
 			{
-				Destroy (MissileR);
+				Destroy (pickup);
 			}
 
 		}
@@ -986,8 +985,8 @@ public class Drive : MonoBehaviour {
 		{
 
 			// Ammo pickups appear 600 ahead at a random X every 5 seconds.
-			float spawnPointIndex = Random.Range (80, 220);
-			Vector3 pos3 = new Vector3 (spawnPointIndex, 2.6f, transform.position.z + 600);
+			float spawnX = Random.Range (80, 220);
+			Vector3 pos3 = new Vector3 (spawnX, 2.6f, transform.position.z + 600);
 
 			Instantiate (missile_pref, pos3, Quaternion.Euler (0, 0, 0));
 			yield return new WaitForSeconds(5f);
@@ -1001,24 +1000,24 @@ public class Drive : MonoBehaviour {
 
 			// Each spawn lays a row of five coins in one lane, 15 apart from 400 to 460 ahead,
 			// every 2 seconds.
-			float spawnPointIndex = Random.Range (79,222);
-			Vector3 pos = new Vector3 (spawnPointIndex, 5.54f, transform.position.z + 400);
+			float spawnX = Random.Range (79,222);
+			Vector3 pos = new Vector3 (spawnX, 5.54f, transform.position.z + 400);
 
 			Instantiate (Coin_Prefab, pos, Quaternion.Euler (0, 0, 0));
 
-			Vector3 pos1 = new Vector3 (spawnPointIndex, 5.54f, transform.position.z + 415);
+			Vector3 pos1 = new Vector3 (spawnX, 5.54f, transform.position.z + 415);
 
 			Instantiate (Coin_Prefab, pos1, Quaternion.Euler (0, 0, 0));
 
-			Vector3 pos2 = new Vector3 (spawnPointIndex, 5.54f, transform.position.z + 430);
+			Vector3 pos2 = new Vector3 (spawnX, 5.54f, transform.position.z + 430);
 
 			Instantiate (Coin_Prefab, pos2, Quaternion.Euler (0, 0, 0));
 
-			Vector3 pos3 = new Vector3 (spawnPointIndex, 5.54f, transform.position.z + 445);
+			Vector3 pos3 = new Vector3 (spawnX, 5.54f, transform.position.z + 445);
 
 			Instantiate (Coin_Prefab, pos3, Quaternion.Euler (0, 0, 0));
 
-			Vector3 pos4 = new Vector3 (spawnPointIndex, 5.54f, transform.position.z + 460);
+			Vector3 pos4 = new Vector3 (spawnX, 5.54f, transform.position.z + 460);
 
 			Instantiate (Coin_Prefab, pos4, Quaternion.Euler (0, 0, 0));
 
@@ -1031,10 +1030,10 @@ public class Drive : MonoBehaviour {
 		while (true)
 		{
 
-			int rrr = Random.Range (1, 3);
-			if (rrr == 1) {
+			int pick = Random.Range (1, 3);
+			if (pick == 1) {
 				
-			} else if (rrr == 2) {
+			} else if (pick == 2) {
 				
 			}
 
@@ -1061,10 +1060,10 @@ public class Drive : MonoBehaviour {
 	{
 		int soundType2 = PlayerPrefs.GetInt ("soundImage");
 		if (soundType2 != 1) {
-			GameObject emp13 = GameObject.Find("forSound");
-			BGSound yes13 = emp13.GetComponent<BGSound>();
-			yes13.BTEffect ();
-			yes13.CarEngineStop ();
+			GameObject soundObj = GameObject.Find("forSound");
+			BGSound sound = soundObj.GetComponent<BGSound>();
+			sound.BTEffect ();
+			sound.CarEngineStop ();
 		}
 
 		// Time is frozen before the scene load; the loaded scene has to set timeScale back to 1.
@@ -1077,10 +1076,10 @@ public class Drive : MonoBehaviour {
 	{
 		int soundType2 = PlayerPrefs.GetInt ("soundImage");
 		if (soundType2 != 1) {
-			GameObject emp13 = GameObject.Find("forSound");
-			BGSound yes13 = emp13.GetComponent<BGSound>();
-			yes13.BTEffect ();
-			yes13.CarEngineStop ();
+			GameObject soundObj = GameObject.Find("forSound");
+			BGSound sound = soundObj.GetComponent<BGSound>();
+			sound.BTEffect ();
+			sound.CarEngineStop ();
 		}
 
 		pushMenu.enabled = true;
@@ -1100,10 +1099,10 @@ public class Drive : MonoBehaviour {
 
 		int soundType2 = PlayerPrefs.GetInt ("soundImage");
 		if (soundType2 != 1) {
-			GameObject emp13 = GameObject.Find("forSound");
-			BGSound yes13 = emp13.GetComponent<BGSound>();
-			yes13.BTEffect ();
-			yes13.CarEngineStart ();
+			GameObject soundObj = GameObject.Find("forSound");
+			BGSound sound = soundObj.GetComponent<BGSound>();
+			sound.BTEffect ();
+			sound.CarEngineStart ();
 		}
 			
 
@@ -1115,10 +1114,10 @@ public class Drive : MonoBehaviour {
 
 		int soundType2 = PlayerPrefs.GetInt ("soundImage");
 		if (soundType2 != 1) {
-			GameObject emp13 = GameObject.Find("forSound");
-			BGSound yes13 = emp13.GetComponent<BGSound>();
-			yes13.BTEffect ();
-			yes13.CarEngineStop ();
+			GameObject soundObj = GameObject.Find("forSound");
+			BGSound sound = soundObj.GetComponent<BGSound>();
+			sound.BTEffect ();
+			sound.CarEngineStop ();
 		}
 
 
@@ -1130,11 +1129,11 @@ public class Drive : MonoBehaviour {
 
 
 	public void OnGarageClick(){
-		GameObject emp12 = GameObject.Find("forADD");
-		if(emp12)
+		GameObject adObj = GameObject.Find("forADD");
+		if(adObj)
 		{
-			GoogleMobileAdsDemoScript yes12 = emp12.GetComponent<GoogleMobileAdsDemoScript>();
-			yes12.showI();
+			GoogleMobileAdsDemoScript ads = adObj.GetComponent<GoogleMobileAdsDemoScript>();
+			ads.showI();
 		}
 
 		Time.timeScale = 0;
@@ -1157,20 +1156,20 @@ public class Drive : MonoBehaviour {
 		// sound1 0 means sound is on, so this call mutes everything and sets soundImage 1, which
 		// the other handlers check before playing sounds.
 		if (soundType == 0) {
-			GameObject emp12 = GameObject.Find("forSound");
-			BGSound yes12 = emp12.GetComponent<BGSound>();
-			yes12.bgStop ();
-			yes12.CarEngineStop ();
-			yes12.playAreaStop ();
+			GameObject soundObj = GameObject.Find("forSound");
+			BGSound sound = soundObj.GetComponent<BGSound>();
+			sound.bgStop ();
+			sound.CarEngineStop ();
+			sound.playAreaStop ();
 			PlayerPrefs.SetInt ("sound1", 1);
 			PlayerPrefs.SetInt("allSound",1);
 			PlayerPrefs.SetInt("soundImage",1);
 		} else {
 
 
-			GameObject emp14 = GameObject.Find("forSound");
-			BGSound yes14 = emp14.GetComponent<BGSound>();
-			yes14.playAreaPlay ();
+			GameObject soundObj = GameObject.Find("forSound");
+			BGSound sound = soundObj.GetComponent<BGSound>();
+			sound.playAreaPlay ();
 
 
 			PlayerPrefs.SetInt ("sound1", 0);
@@ -1182,16 +1181,16 @@ public class Drive : MonoBehaviour {
 
 	public void volumeTexture1()
 	{
-		GameObject emp15 = GameObject.Find("forSound");
-		BGSound yes15 = emp15.GetComponent<BGSound>();
+		GameObject soundObj = GameObject.Find("forSound");
+		BGSound sound = soundObj.GetComponent<BGSound>();
 
 		int soundType2 = PlayerPrefs.GetInt ("soundImage");
 		if (soundType2 != 1) {
-			yes15.bgStop ();
-			yes15.playAreaPlay ();
+			sound.bgStop ();
+			sound.playAreaPlay ();
 		} else {
-			yes15.bgStop ();
-			yes15.CarEngineStop ();
+			sound.bgStop ();
+			sound.CarEngineStop ();
 		}
 		}
 
@@ -1240,9 +1239,9 @@ public class Drive : MonoBehaviour {
 	public void FireBulletStart()
 	{
 
-		GameObject emp15 = GameObject.Find("forSound");
-		BGSound yes15 = emp15.GetComponent<BGSound>();
-		yes15.missiledown ();
+		GameObject soundObj = GameObject.Find("forSound");
+		BGSound sound = soundObj.GetComponent<BGSound>();
+		sound.missiledown ();
 
 		// It is started by name so FireBulletStop can stop it by the same string.
 		StartCoroutine("GoNormalBullet");
@@ -1251,9 +1250,9 @@ public class Drive : MonoBehaviour {
 	public void FireBulletStop()
 	{
 
-		GameObject emp15 = GameObject.Find("forSound");
-		BGSound yes15 = emp15.GetComponent<BGSound>();
-		yes15.missileup ();
+		GameObject soundObj = GameObject.Find("forSound");
+		BGSound sound = soundObj.GetComponent<BGSound>();
+		sound.missileup ();
 		StopCoroutine ("GoNormalBullet");
 	}
 	IEnumerator GoNormalBullet()
