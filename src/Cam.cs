@@ -22,7 +22,7 @@ public class Cam : MonoBehaviour
 	public GameObject selectedCar4;
 	public GameObject selectedCar5;
 	public float anglee ;
-	private int x;
+	private int view;
 
 	// Use this for initialization
 
@@ -35,9 +35,9 @@ public class Cam : MonoBehaviour
 		tilt.enabled = true;
 
 		// Needs a "forSound" object with BGSound. The engine stays silent during the countdown.
-		GameObject foo = GameObject.Find("forSound");
-		BGSound sn = foo.GetComponent<BGSound>();
-		sn.CarEngineStop();
+		GameObject soundObj = GameObject.Find("forSound");
+		BGSound sound = soundObj.GetComponent<BGSound>();
+		sound.CarEngineStop();
 
 	
 		StartCoroutine("StartTimer");
@@ -124,11 +124,11 @@ public class Cam : MonoBehaviour
 		// Damp the height
 		currentHeight = Mathf.Lerp (currentHeight, wantedHeight, heightDamping * Time.deltaTime);
 
-		Drive D = target.GetComponent<Drive>();
-		x = D.g;
+		Drive drive = target.GetComponent<Drive>();
+		view = drive.g;
 		
 		// Set the height of the camera
-		if (x == 20) {
+		if (view == 20) {
 			transform.position = new Vector3 (100, height,  target.position.z);
 			
 
@@ -162,11 +162,11 @@ public class Cam : MonoBehaviour
 		Time.timeScale = 1;
 		menu.enabled = true;
 
-		GameObject foo = GameObject.Find("forSound");
-		BGSound sn = foo.GetComponent<BGSound>();
-		int t1 = PlayerPrefs.GetInt ("soundImage");
-		if (t1 != 1) {
-			sn.CarEngineStart ();
+		GameObject soundObj = GameObject.Find("forSound");
+		BGSound sound = soundObj.GetComponent<BGSound>();
+		int soundImage = PlayerPrefs.GetInt ("soundImage");
+		if (soundImage != 1) {
+			sound.CarEngineStart ();
 		}
 
 	}

@@ -94,7 +94,7 @@ public class SelectCar : MonoBehaviour {
 		{
 			// A new coroutine starts every frame, so the coin label shows TotalMoney as it was
 			// read about 15 seconds later.
-			StartCoroutine (ccc());
+			StartCoroutine (refreshMoney());
 
 			if (Input.GetKeyDown(KeyCode.RightArrow))
 						{
@@ -108,20 +108,20 @@ public class SelectCar : MonoBehaviour {
 		}
 
 
-		IEnumerator ccc()
+		IEnumerator refreshMoney()
 		{
 			yield return new WaitForSeconds (15);
 
-			float moneyAddChance = PlayerPrefs.GetFloat ("TotalMoney");
-			fullMoney.text = moneyAddChance.ToString("0");
+			float money = PlayerPrefs.GetFloat ("TotalMoney");
+			fullMoney.text = money.ToString("0");
 		}
 
     public void getLeftHit()
     {
-				int bnn = PlayerPrefs.GetInt ("soundImage");
+				int soundImage = PlayerPrefs.GetInt ("soundImage");
         // A soundImage value of 1 mutes the click. Any other value plays it, including an unset
         // key, which reads as 0.
-        if (bnn != 1) {
+        if (soundImage != 1) {
             GameObject gamesound = GameObject.Find ("forSound");
             BGSound gSound = gamesound.GetComponent<BGSound> (); 
             gSound.BTEffect ();
@@ -134,8 +134,8 @@ public class SelectCar : MonoBehaviour {
 
     public void getRightHit()
     {
-		int bnn = PlayerPrefs.GetInt("soundImage");
-			if (bnn != 1) {
+		int soundImage = PlayerPrefs.GetInt("soundImage");
+			if (soundImage != 1) {
 				GameObject gamesound1 = GameObject.Find("forSound");
 				BGSound gSound = gamesound1.GetComponent<BGSound> ();
 			gSound.BTEffect ();
@@ -147,9 +147,9 @@ public class SelectCar : MonoBehaviour {
 
 		PlayerPrefs.SetInt ("carSelected111", _currentID);
 
-		int carDamage2 = PlayerPrefs.GetInt ("carSelected111");
+		int carSelected = PlayerPrefs.GetInt ("carSelected111");
 
-		Debug.Log ("CarDamage2 SelectionBaseAttribute:" + carDamage2);
+		Debug.Log ("CarDamage2 SelectionBaseAttribute:" + carSelected);
 
 
     }
@@ -164,8 +164,8 @@ public class SelectCar : MonoBehaviour {
 			add1.showI ();
 		}
 
-		int bnn6 = PlayerPrefs.GetInt("soundImage");
-		if (bnn6 != 1) {
+		int soundImage = PlayerPrefs.GetInt("soundImage");
+		if (soundImage != 1) {
 			GameObject gamesound16 = GameObject.Find("forSound");
 			BGSound gSound6 = gamesound16.GetComponent<BGSound> ();
 			gSound6.BTEffect ();
@@ -209,8 +209,8 @@ public class SelectCar : MonoBehaviour {
 	{
 		PlayerPrefs.SetInt ("carSelected111", _currentID);
 
-		int bnn1 = PlayerPrefs.GetInt("soundImage");
-		if (bnn1 != 1) {
+		int soundImage = PlayerPrefs.GetInt("soundImage");
+		if (soundImage != 1) {
 			GameObject gamesound12 = GameObject.Find("forSound");
 			BGSound gSound1 = gamesound12.GetComponent<BGSound> ();
 			gSound1.BTEffect ();
@@ -260,11 +260,11 @@ public class SelectCar : MonoBehaviour {
 
 	public void setHighScore(){
 		float high = PlayerPrefs.GetFloat ("highScore");
-		float moneyAddChance2 = PlayerPrefs.GetFloat ("TotalMoney");
+		float money = PlayerPrefs.GetFloat ("TotalMoney");
 
 		// The "0" format rounds to whole coins, so 1234.6 shows as "1235".
 		fullscore.text = high.ToString("0");
-		fullMoney.text = moneyAddChance2.ToString("0");
+		fullMoney.text = money.ToString("0");
 
 	}
 
@@ -329,14 +329,14 @@ public class SelectCar : MonoBehaviour {
 	/// </summary>
 	public void yescutMoney()
 	{
-		float moneyAddChance2 = PlayerPrefs.GetFloat ("TotalMoney");
+		float money = PlayerPrefs.GetFloat ("TotalMoney");
 
-		if (moneyAddChance2 < cutPrice) {
+		if (money < cutPrice) {
 			alert.enabled = false;
 		} else {
-			moneyAddChance2 -= cutPrice;
+			money -= cutPrice;
 
-			PlayerPrefs.SetFloat ("TotalMoney", moneyAddChance2);
+			PlayerPrefs.SetFloat ("TotalMoney", money);
 
 			// "ur" holds the colour picked by the last unlock call.
 			int urNo = PlayerPrefs.GetInt ("ur");
@@ -451,14 +451,14 @@ public class SelectCar : MonoBehaviour {
 	/// </summary>
 	public void yesCutCarMoney()
 	{
-		float moneyAddChance2 = PlayerPrefs.GetFloat ("TotalMoney");
+		float money = PlayerPrefs.GetFloat ("TotalMoney");
 
-		if (moneyAddChance2 < cutPrice) {
+		if (money < cutPrice) {
 			alert1.enabled = false;
 		} else {
-			moneyAddChance2 -= cutPrice;
+			money -= cutPrice;
 
-			PlayerPrefs.SetFloat ("TotalMoney", moneyAddChance2);
+			PlayerPrefs.SetFloat ("TotalMoney", money);
 
 			int urNo = PlayerPrefs.GetInt ("urCar");
 

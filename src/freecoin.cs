@@ -49,7 +49,7 @@ public class freecoin : MonoBehaviour {
 			tempyourMoney1 += 100;
 			PlayerPrefs.SetFloat ("TotalMoney", tempyourMoney1);
 
-			StartCoroutine(butt());
+			StartCoroutine(reenableButton());
 		}
 		else{
 			nointernet.enabled = true;
@@ -57,7 +57,7 @@ public class freecoin : MonoBehaviour {
 		}
 	}
 
-	IEnumerator butt(){
+	IEnumerator reenableButton(){
 		yield return new WaitForSeconds (10);
 		coinnn.interactable = true;
 	}

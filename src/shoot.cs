@@ -39,9 +39,9 @@ public void Run_Bulet(){
 		// Plays the sound on every call while ammo remains, even during cooldown. Needs an object
 		// named "forSound" with a BGSound component.
 		if (MyBullet > 0) {
-			GameObject g = GameObject.Find("forSound");
-			BGSound G = g.GetComponent<BGSound>();
-			G.misss();
+			GameObject soundObj = GameObject.Find("forSound");
+			BGSound sound = soundObj.GetComponent<BGSound>();
+			sound.misss();
 		}
 		if(FireTime == 0){
 

@@ -21,8 +21,8 @@ public class swipe2 : MonoBehaviour {
 				fp = touch.position;
 				// The object needs a carRotation component. Its automatic rotation is paused for
 				// the touch and resumed when the touch ends.
-				carRotation zxc = this.transform.GetComponent<carRotation> ();
-				zxc.rotate = false;
+				carRotation spin = this.transform.GetComponent<carRotation> ();
+				spin.rotate = false;
 			}
 
 			if(touch.phase == TouchPhase.Moved) {
@@ -47,8 +47,8 @@ public class swipe2 : MonoBehaviour {
 
 			if (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)
 			{
-				carRotation zxc = this.transform.GetComponent<carRotation> ();
-				zxc.rotate = true;
+				carRotation spin = this.transform.GetComponent<carRotation> ();
+				spin.rotate = true;
 			}
 		}
 	}
